@@ -1,5 +1,6 @@
 namespace TalkAndType
 {
+    using System;
     using System.Diagnostics;
     using System.Windows;
 
@@ -89,10 +90,10 @@ namespace TalkAndType
                 case _enAU:
                     locale = _enAU;
                     break;
-                // Any other system tag passes through unchanged, including a non-English one, so
-                // the recognizer then listens in the machine's own language.
-                default: //Return the system language tag unchanged
-                    locale = systemLanguageTag;
+                // Any other English system tag passes through unchanged; a non-English one gives
+                // en-GB, so the recognizer still listens in the English the user chose.
+                default: //Return an English system language tag unchanged
+                    locale = systemLanguageTag.StartsWith("en-", StringComparison.Ordinal) ? systemLanguageTag : _enGB;
                     break;
             }
 

@@ -319,15 +319,21 @@ namespace TalkAndType
                 case "period":
                 case "period sign":
                 case "period symbol":
-                // "decimal point" shares the full-stop entry, so it also capitalises the next
-                // word.
-                case "decimal point":
                 case "full stop":
                 case ".":
                     {
                         punctuation = ".";
                         removeSpace = true;
                         capitaliseNextWord = true;
+                        return true;
+                    }
+
+                // A decimal point joins the parts of a number: no space either side, no capital.
+                case "decimal point":
+                    {
+                        punctuation = ".";
+                        removeSpace = true;
+                        noFollowingSpace = true;
                         return true;
                     }
 
@@ -604,12 +610,19 @@ namespace TalkAndType
                     }
 
                 case "point":
-                case "point décimal":
                 case ".":
                     {
                         punctuation = ".";
                         removeSpace = true;
                         capitaliseNextWord = true;
+                        return true;
+                    }
+
+                case "point décimal":
+                    {
+                        punctuation = ".";
+                        removeSpace = true;
+                        noFollowingSpace = true;
                         return true;
                     }
 
